@@ -160,8 +160,7 @@ public class UserData : MonoBehaviour
 		float current = (experience - lastLevelExperience);
 		float total = (experienceToLevel - lastLevelExperience);
 		float percentage = current / total;
-		// Uses a scale of 148.5, while Awake uses 63 for the same bar.
-		float newScale = percentage * 148.5f;
+		float newScale = percentage * 63;
 		var scale = expBar.transform.localScale;
 		scale.x = newScale;
 		expBar.transform.localScale = scale;
