@@ -17,8 +17,9 @@ namespace UnityEngine
 
 		public static void BeginGroup (Rect position, string text, GUIStyle style)
 		{
-			Draw (style.name, OnScreen (position), text);
-			groups.Push (OnScreen (position));
+			var r = OnScreen (position);
+			Draw (style.name, r, text);
+			groups.Push (r);
 		}
 
 		public static void EndGroup () => groups.Pop ();
