@@ -97,8 +97,10 @@ public class UserData : MonoBehaviour
 		}
 		
 		// A decrease in coins is shown at once, with no counting down.
-		if (fluxCoins > coins)
+		if (fluxCoins > coins) {
 			fluxCoins = coins;
+			coinText.text = fluxCoins.ToString ("n2");
+		}
 		
 		// Once the clip is done playing... Revert back to normal oneshot mode
 		if (fluxCoins == coins && GetComponent<AudioSource> ().loop == true)
@@ -106,7 +108,7 @@ public class UserData : MonoBehaviour
 	}
 
 	public virtual void  AddCoinsFromPlayerPrefs (){
-		AddCoins (PlayerPrefs.GetFloat ("Coins"), false, 0);
+		AddCoins (PlayerPrefs.GetFloat ("Coins") - coins, false, 0);
 	}
 
 	public virtual void AddAllCoins (float amount){

@@ -97,9 +97,11 @@ public class LobbyTests
 		Assert.Equal ("10,001.00", user.coinText.text);
 		Assert.Contains ("Playing clip Coin", Engine.Log);
 		Assert.Equal ("10,500.00", Run ("wait 10").coinText.text);
-		Assert.Equal (10400f, Run ("call AddCoins -100 true 5").fluxCoins);
+		Assert.Equal ("10,400.00", Run ("call AddCoins -100 true 5").coinText.text);
 		Assert.Equal ("10,500.00", Run ("call AddAllCoins 100").coinText.text);
-		Assert.Equal ("21,000.00", Run ("call AddCoinsFromPlayerPrefs").coinText.text);
+		Assert.Equal ("10,500.00", Run ("call AddCoinsFromPlayerPrefs").coinText.text);
+		PlayerPrefs.SetFloat ("Coins", 12000f);
+		Assert.Equal ("12,000.00", Run ("call AddCoinsFromPlayerPrefs").coinText.text);
 	}
 
 	[Fact]
