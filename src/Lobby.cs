@@ -61,8 +61,8 @@ public GUISkin menuSkin ;
 					
 					// Shifts every button left by one page width; with pageNumber 0 the offset is
 					// zero.
-					float temp =(menutotalwidth * (float)pageNumber -((float)pageNumber*5f));
-					Rect buttonRect = new Rect (thismenubutton.x - temp, thismenubutton.y, buttonSize.x, buttonSize.y);
+					float pageShift =(menutotalwidth * pageNumber -(pageNumber*5f));
+					Rect buttonRect = new Rect (thismenubutton.x - pageShift, thismenubutton.y, buttonSize.x, buttonSize.y);
 					// Check if there is an icon to use
 					if (slotData [i].Icon) {
 						// GUI.Button returns true if the button is clicked
@@ -84,7 +84,7 @@ public GUISkin menuSkin ;
 						{
 							if(slotData [i].Icon.name != "ComingSoon Logo" )
 							{
-								GUI.Label(new Rect(thismenubutton.x - temp + lockOffset.x, thismenubutton.y + lockOffset.y, lockSize.x, lockSize.y),lockTexture);
+								GUI.Label(new Rect(thismenubutton.x - pageShift + lockOffset.x, thismenubutton.y + lockOffset.y, lockSize.x, lockSize.y),lockTexture);
 
 								if(buttonRect.Contains(Event.current.mousePosition))
 								{
